@@ -1,0 +1,3 @@
+namespace Pelmenia.Dash.FileService.Localization;
+
+public class FileServiceResource;
