@@ -6,7 +6,9 @@ builder.Services.AddSqlite<FileServiceDbContext>(builder.Configuration.GetConnec
 var abpApplication = builder.Services.AddApplication<FileServiceHttpApiModule>();
 var app = builder.Build();
 abpApplication.Initialize(app.Services);
-using var scope = app.Services.CreateScope();
-scope.ServiceProvider.GetRequiredService<FileServiceDbContext>().Database.EnsureCreated();
+using (var scope = app.Services.CreateScope())
+{
+    scope.ServiceProvider.GetRequiredService<FileServiceDbContext>().Database.EnsureCreated();
+}
 app.MapControllers();
 app.Run();
